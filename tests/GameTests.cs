@@ -44,25 +44,25 @@ namespace TicTacToe_Player_VS_AI.Tests
                     spriteBatch.End();
                 }
 
+                // The timers fire on the thread pool, so each wait allows for a late one.
                 Frame(0, 3);
                 Assert.Equal('O', board.Turn);
                 Frame(-1, 3);
-                Assert.Equal(new[] { -1, 0, 0, 0, 0, 0, 0, 0, 0 }, board.BoardState);
-                Thread.Sleep(GameConstants.GameTimerLength + 300);
+                Thread.Sleep(GameConstants.GameTimerLength / 2);
+                Assert.Equal('O', board.Turn);
+                Assert.True(SpinWait.SpinUntil(() => board.Turn == 'X', 5000));
                 Frame(-1, 3);
                 Assert.Equal(new[] { -1, 0, 0, 1, 0, 0, 0, 0, 0 }, board.BoardState);
-                Assert.Equal('X', board.Turn);
 
                 Frame(1, 4);
                 Frame(-1, 4);
-                Thread.Sleep(GameConstants.GameTimerLength + 300);
+                Assert.True(SpinWait.SpinUntil(() => board.Turn == 'X', 5000));
                 Frame(2, 5);
                 Frame(-1, 5);
                 Assert.Equal(new[] { -1, -1, -1, 1, 1, 0, 0, 0, 0 }, board.BoardState);
 
-                Thread.Sleep(GameConstants.WinTimerLength + 300);
-                Assert.Equal(1, GA.CurrIndividual);
-                Thread.Sleep(GameConstants.ResultTextReadTime + 300);
+                Assert.True(SpinWait.SpinUntil(() => GA.CurrIndividual == 1, 5000));
+                Thread.Sleep(GameConstants.ResultTextReadTime + 1000);
                 Frame(-1, 5);
                 Assert.Equal(new int[9], board.BoardState);
                 Assert.Equal('X', board.Turn);
