@@ -10,8 +10,7 @@ namespace TicTacToe_Player_VS_AI
         public const string PointerSpriteName           = "Graphics\\pointer";
         public const string BoardSpriteName             = "Graphics\\board";
         public const string SpriteFontName              = "Fonts\\Arial20";
-        public const string SaveFileLocation            = 
-            "C:\\Users\\JaltaRix\\Desktop\\C#\\TicTacToe_Player_VS_AI\\SaveFile.txt";
+        public const string SaveFileLocation            = "SaveFile.txt";
 
         //Window Dimensions
         public const int WindowWidth                    = 500;

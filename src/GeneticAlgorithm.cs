@@ -22,9 +22,9 @@ namespace TicTacToe_Player_VS_AI
         private int width;
 
         /// <summary>
-        /// Picks two parent strands the same way getMove does. The first pick is taken out of the
-        /// list while the second is drawn, then put back at its old index, so the list is left
-        /// unchanged.
+        /// Picks two parent strands the same way getMove does. With no winners, the first pick is
+        /// taken out of the list while the second is drawn, then put back at its old index, so the
+        /// list is left unchanged.
         /// </summary>
         public System.Collections.Generic.List<System.Collections.Generic.List<System.Collections.Generic.List<int>>> getwinners()
         {
@@ -47,12 +47,9 @@ namespace TicTacToe_Player_VS_AI
             else
             {
                 Individual winner1 = individuals[winningIndividuals[random.newNumber(winningIndividuals.Count)] - 1];
-                int index = individuals.IndexOf(winner1);
-                individuals.RemoveAt(individuals.IndexOf(winner1));
                 Individual winner2 = individuals[winningIndividuals[random.newNumber(winningIndividuals.Count)] - 1];
                 winners.Add(winner1.DNAStrand);
                 winners.Add(winner2.DNAStrand);
-                individuals.Insert(index, winner1);
             }
             return winners;
         }
@@ -96,6 +93,7 @@ namespace TicTacToe_Player_VS_AI
                 individuals = newGeneration(individuals[winningIndividuals[0] - 1],
                     individuals[random.newNumber(individuals.Count)], GameConstants.GeneSize);
                 currIndividual = 0;
+                winningIndividuals.Clear();
                 currGeneration++;
                 return individuals[currIndividual].getMove(boardState, lastMove, random.newNumber(numMoves));
             }
@@ -108,26 +106,27 @@ namespace TicTacToe_Player_VS_AI
                 Individual winner2 = individuals[random.newNumber(individuals.Count)];
                 individuals = newGeneration(winner1, winner2, GameConstants.GeneSize);
                 currIndividual = 0;
+                winningIndividuals.Clear();
                 currGeneration++;
                 return individuals[currIndividual].getMove(boardState, lastMove, random.newNumber(numMoves));
             }
             else
             {
-                // The second pick draws from the same 1-based positions. After the removal,
-                // positions past the first parent point one slot later.
+                // Both picks draw from the same 1-based positions, so the two parents can be the
+                // same winner.
                 Individual winner1 = individuals[winningIndividuals[random.newNumber(winningIndividuals.Count)] - 1];
-                individuals.RemoveAt(individuals.IndexOf(winner1));
                 Individual winner2 = individuals[winningIndividuals[random.newNumber(winningIndividuals.Count)] - 1];
                 individuals = newGeneration(winner1, winner2, GameConstants.GeneSize);
                 currIndividual = 0;
+                winningIndividuals.Clear();
                 currGeneration++;
                 return individuals[currIndividual].getMove(boardState, lastMove, random.newNumber(numMoves));
             }
         }
 
         /// <summary>
-        /// A loss moves on to the next individual without recording it. A win or a tie also records
-        /// the individual's 1-based position.
+        /// A loss moves on to the next individual without recording it. A win, or a tie when
+        /// DoesTieCount is set, also records the individual's 1-based position.
         /// </summary>
         public void gameOver(char winner)
         {
@@ -141,7 +140,10 @@ namespace TicTacToe_Player_VS_AI
                     break;
                 case 'T':
                     currIndividual++;
-                    winningIndividuals.Add(currIndividual);
+                    if (GameConstants.DoesTieCount)
+                    {
+                        winningIndividuals.Add(currIndividual);
+                    }
                     break;
             }
         }
@@ -172,7 +174,7 @@ namespace TicTacToe_Player_VS_AI
                     foreach (int gene in winner1.DNAStrand[j])
                     {
                         // Chooses per gene which parent it comes from.
-                        if (random.newNumber(1) == 0)
+                        if (random.newNumber(2) == 0)
                         {
                             newIndividual.DNAStrand[j].Add(winner1.DNAStrand[j][k]);
                         }
@@ -203,7 +205,7 @@ namespace TicTacToe_Player_VS_AI
                             else if ((newIndividual.DNAStrand[s][g] >= num) 
                                 && (newIndividual.DNAStrand[s][g] <= (14 - num)))
                             {
-                                if (random.newNumber(1) == 1)
+                                if (random.newNumber(2) == 1)
                                 {
                                     newIndividual.DNAStrand[s][g] = newIndividual.DNAStrand[s][g] + num;
                                 }

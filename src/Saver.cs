@@ -18,17 +18,15 @@ namespace TicTacToe_Player_VS_AI
             DNAFull.Add(new List<List<int>>());
 
             bool separator = false;
-            string[] words = File.ReadAllLines("C:\\Users\\Veldazo Quavedex\\Desktop\\C#\\TicTacToe_Player_VS_AI\\SaveFile.txt");
+            string[] words = File.ReadAllLines(GameConstants.SaveFileLocation);
             for (int i = 0; i < words.Count(); i++)
             {
-                // Once the separator line is seen, every line after it, and the separator itself,
-                // goes to the second set.
+                // Once the separator line is seen, every line after it goes to the second set.
                 if (words[i] == " ")
                 {
                     separator = true;
                 }
-
-                if (!separator)
+                else if (!separator)
                 {
                     // First set layers are added at index i, so line i becomes layer i.
                     DNAFull[0].Add(new List<int>());
@@ -52,11 +50,9 @@ namespace TicTacToe_Player_VS_AI
                 }
                 else
                 {
+                    DNAFull[1].Add(new List<int>());
                     foreach (string value in words[i].Split(' '))
                     {
-                        // A new layer is added for every token, not every line, so the second set
-                        // can hold more layers than lines.
-                        DNAFull[1].Add(new List<int>());
                         if (value == "")
                         {
                             break;
@@ -65,9 +61,7 @@ namespace TicTacToe_Player_VS_AI
 
                         if (int.TryParse(value, out tempInt))
                         {
-                            // The offset of 5 assumes the first set took lines 0 to 4 and the
-                            // separator sat on line 5; the separator line itself maps to layer 0.
-                            DNAFull[1][i - 5].Add(tempInt);
+                            DNAFull[1].Last().Add(tempInt);
                         }
                     }
                 }
@@ -80,9 +74,9 @@ namespace TicTacToe_Player_VS_AI
          public void saveDNA(List<List<int>> DNA1, List<List<int>> DNA2)
         {
             // Deleted first because every write below appends.
-            if (File.Exists("C:\\Users\\Veldazo Quavedex\\Desktop\\C#\\TicTacToe_Player_VS_AI\\SaveFile.txt"))
+            if (File.Exists(GameConstants.SaveFileLocation))
             {
-                File.Delete("C:\\Users\\Veldazo Quavedex\\Desktop\\C#\\TicTacToe_Player_VS_AI\\SaveFile.txt");
+                File.Delete(GameConstants.SaveFileLocation);
             }
 
             foreach(var i in DNA1)
@@ -91,19 +85,19 @@ namespace TicTacToe_Player_VS_AI
                 {
                     // Each value is written with a trailing space, which matches how loadDNA
                     // splits lines.
-                    using (StreamWriter a = new StreamWriter("C:\\Users\\Veldazo Quavedex\\Desktop\\C#\\TicTacToe_Player_VS_AI\\SaveFile.txt", true))
+                    using (StreamWriter a = new StreamWriter(GameConstants.SaveFileLocation, true))
                     {
                         a.Write(j);
                         a.Write(" ");
                     }
                 }
-                using (StreamWriter g = new StreamWriter("C:\\Users\\Veldazo Quavedex\\Desktop\\C#\\TicTacToe_Player_VS_AI\\SaveFile.txt", true))
+                using (StreamWriter g = new StreamWriter(GameConstants.SaveFileLocation, true))
                 {
                     g.WriteLine();
                 }
 
             }
-            using (StreamWriter w = new StreamWriter("C:\\Users\\Veldazo Quavedex\\Desktop\\C#\\TicTacToe_Player_VS_AI\\SaveFile.txt", true))
+            using (StreamWriter w = new StreamWriter(GameConstants.SaveFileLocation, true))
             {
                 // A line holding one space marks where the second set starts when loading.
                 w.WriteLine(" ");
@@ -113,13 +107,13 @@ namespace TicTacToe_Player_VS_AI
             {
                 foreach (var j in i)
                 {
-                    using (StreamWriter a = new StreamWriter("C:\\Users\\Veldazo Quavedex\\Desktop\\C#\\TicTacToe_Player_VS_AI\\SaveFile.txt", true))
+                    using (StreamWriter a = new StreamWriter(GameConstants.SaveFileLocation, true))
                     {
                         a.Write(j);
                         a.Write(" ");
                     }
                 }
-                using (StreamWriter g = new StreamWriter("C:\\Users\\Veldazo Quavedex\\Desktop\\C#\\TicTacToe_Player_VS_AI\\SaveFile.txt", true))
+                using (StreamWriter g = new StreamWriter(GameConstants.SaveFileLocation, true))
                 {
                     g.WriteLine();
                 }
