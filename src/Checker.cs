@@ -52,13 +52,13 @@ namespace TicTacToe_Player_VS_AI
                 return 0;
             }
             else if (boardState[4] == boardState[7] && boardState[4] == winner
-                || boardState[3] == boardState[6] && boardState[3] == winner)
+                || boardState[0] == boardState[2] && boardState[0] == winner)
             {
                 return 1;
             }
             else if (boardState[0] == boardState[1] && boardState[0] == winner
                 || boardState[5] == boardState[8] && boardState[5] == winner
-                || boardState[4] == boardState[8] && boardState[4] == winner)
+                || boardState[4] == boardState[6] && boardState[4] == winner)
             {
                 return 2;
             }
