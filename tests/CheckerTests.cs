@@ -15,9 +15,7 @@ namespace TicTacToe_Player_VS_AI.Tests
 
         private static Individual WithGene(int gene)
         {
-            List<List<int>> strand = Enumerable.Range(0, 4).Select(i => Enumerable.Repeat(gene, 4).ToList()).ToList();
-            strand.Add(new List<int> { 1, 0 });
-            return new Individual(strand);
+            return new Individual(GeneticAlgorithmTests.Strand(gene, 1));
         }
 
         [Theory]

@@ -16,7 +16,7 @@ namespace TicTacToe_Player_VS_AI.Tests
     {
         private static readonly List<int> board = new List<int> { -1, 0, 0, 0, 1, 0, 0, 0, -1 };
 
-        private static List<List<int>> Strand(int gene, int id)
+        internal static List<List<int>> Strand(int gene, int id)
         {
             List<List<int>> strand = Enumerable.Range(0, 4).Select(i => Enumerable.Repeat(gene, 4).ToList()).ToList();
             strand.Add(new List<int> { id, 0 });
