@@ -82,21 +82,24 @@ namespace TicTacToe_Player_VS_AI
         /// </summary>
         public void ResetBoard(object sender, ElapsedEventArgs e)
         {
-           for (int i = 0; i < 9; i++)
-           {
-               boardState.Remove(i + 1);
-           }
+            lock (boardState)
+            {
+               for (int i = 0; i < 9; i++)
+               {
+                   boardState.Remove(i + 1);
+               }
 
-           for (int i = 0; i < 9; i++)
-           {
-               // Keys go back in 9 down to 1. Update fills state by walking Values in enumeration
-               // order, so after a reset that order may no longer match the key order.
-               boardState.Add(9 - i, ' ');
-           }
+               for (int i = 0; i < 9; i++)
+               {
+                   // Keys go back in 9 down to 1. Update fills state by walking Values in enumeration
+                   // order, so after a reset that order may no longer match the key order.
+                   boardState.Add(9 - i, ' ');
+               }
 
-           turn = 'X';
-           nextTurn = 'O';
-           isOver = false;
+               turn = 'X';
+               nextTurn = 'O';
+               isOver = false;
+            }
         }
 
         /// <summary>
@@ -105,131 +108,134 @@ namespace TicTacToe_Player_VS_AI
         /// </summary>
         public void Update(MouseState mouse, int computerMove) {
 
-            int count = 0;
-            // Relies on Values coming out in key order 1 to 9, so count lines up with key minus
-            // one.
-            foreach (char value in boardState.Values)
+            lock (boardState)
             {
-                switch (value) { 
-                    case 'O':
-                    state[count] = 1;
-                    break;
-                    case ' ':
-                    state[count] = 0;
-                    break;
-                    case 'X':
-                    state[count] = -1;
-                    break;
-                }
-                count++;
-            }
-            // Input is ignored while any timer runs, so the player cannot move during the
-            // computer's delay, the end-of-game pause or the result text.
-            if(turn == 'X' && !playTimer.Enabled && !winTimer.Enabled && !textTimer.Enabled)
-            {
-                if (drawRectangle.Contains(mouse.Position))
+                int count = 0;
+                // Relies on Values coming out in key order 1 to 9, so count lines up with key minus
+                // one.
+                foreach (char value in boardState.Values)
                 {
-                    if (topLeft.Contains(mouse.Position))
-                    {
-                        // Taking an empty cell hands the turn to O. lastMove records the 0-based
-                        // cell index, one less than the key.
-                        if (mouse.LeftButton == ButtonState.Pressed && boardState[1] == ' ')
-                        {
-                            boardState[1] = 'X';
-                            turn = 'O';
-                            lastMove = 0;
-                        }
+                    switch (value) { 
+                        case 'O':
+                        state[count] = 1;
+                        break;
+                        case ' ':
+                        state[count] = 0;
+                        break;
+                        case 'X':
+                        state[count] = -1;
+                        break;
                     }
-                    else if (midLeft.Contains(mouse.Position))
+                    count++;
+                }
+                // Input is ignored while any timer runs, so the player cannot move during the
+                // computer's delay, the end-of-game pause or the result text.
+                if(turn == 'X' && !playTimer.Enabled && !winTimer.Enabled && !textTimer.Enabled)
+                {
+                    if (drawRectangle.Contains(mouse.Position))
                     {
-                        if (mouse.LeftButton == ButtonState.Pressed && boardState[2] == ' ')
+                        if (topLeft.Contains(mouse.Position))
                         {
-                            boardState[2] = 'X';
-                            turn = 'O';
-                            lastMove = 1;
+                            // Taking an empty cell hands the turn to O. lastMove records the 0-based
+                            // cell index, one less than the key.
+                            if (mouse.LeftButton == ButtonState.Pressed && boardState[1] == ' ')
+                            {
+                                boardState[1] = 'X';
+                                turn = 'O';
+                                lastMove = 0;
+                            }
                         }
-                    }
-                    else if (botLeft.Contains(mouse.Position))
-                    {
-                        if (mouse.LeftButton == ButtonState.Pressed && boardState[3] == ' ')
+                        else if (midLeft.Contains(mouse.Position))
                         {
-                            boardState[3] = 'X';
-                            turn = 'O';
-                            lastMove = 2;
+                            if (mouse.LeftButton == ButtonState.Pressed && boardState[2] == ' ')
+                            {
+                                boardState[2] = 'X';
+                                turn = 'O';
+                                lastMove = 1;
+                            }
                         }
-                    }
-                    else if (topMid.Contains(mouse.Position))
-                    {
-                        if (mouse.LeftButton == ButtonState.Pressed && boardState[4] == ' ')
+                        else if (botLeft.Contains(mouse.Position))
                         {
-                            boardState[4] = 'X';
-                            turn = 'O';
-                            lastMove = 3;
+                            if (mouse.LeftButton == ButtonState.Pressed && boardState[3] == ' ')
+                            {
+                                boardState[3] = 'X';
+                                turn = 'O';
+                                lastMove = 2;
+                            }
                         }
-                    }
-                    else if (midMid.Contains(mouse.Position))
-                    {
-                        if (mouse.LeftButton == ButtonState.Pressed && boardState[5] == ' ')
+                        else if (topMid.Contains(mouse.Position))
                         {
-                            boardState[5] = 'X';
-                            turn = 'O';
-                            lastMove = 4;
+                            if (mouse.LeftButton == ButtonState.Pressed && boardState[4] == ' ')
+                            {
+                                boardState[4] = 'X';
+                                turn = 'O';
+                                lastMove = 3;
+                            }
                         }
-                    }
-                    else if (botMid.Contains(mouse.Position))
-                    {
-                        if (mouse.LeftButton == ButtonState.Pressed && boardState[6] == ' ')
+                        else if (midMid.Contains(mouse.Position))
                         {
-                            boardState[6] = 'X';
-                            turn = 'O';
-                            lastMove = 5;
+                            if (mouse.LeftButton == ButtonState.Pressed && boardState[5] == ' ')
+                            {
+                                boardState[5] = 'X';
+                                turn = 'O';
+                                lastMove = 4;
+                            }
                         }
-                    }
-                    else if (topRight.Contains(mouse.Position))
-                    {
-                        if (mouse.LeftButton == ButtonState.Pressed && boardState[7] == ' ')
+                        else if (botMid.Contains(mouse.Position))
                         {
-                            boardState[7] = 'X';
-                            turn = 'O';
-                            lastMove = 6;
+                            if (mouse.LeftButton == ButtonState.Pressed && boardState[6] == ' ')
+                            {
+                                boardState[6] = 'X';
+                                turn = 'O';
+                                lastMove = 5;
+                            }
                         }
-                    }
-                    else if (midRight.Contains(mouse.Position))
-                    {
-                        if (mouse.LeftButton == ButtonState.Pressed && boardState[8] == ' ')
+                        else if (topRight.Contains(mouse.Position))
                         {
-                            boardState[8] = 'X';
-                            turn = 'O';
-                            lastMove = 7;
+                            if (mouse.LeftButton == ButtonState.Pressed && boardState[7] == ' ')
+                            {
+                                boardState[7] = 'X';
+                                turn = 'O';
+                                lastMove = 6;
+                            }
                         }
-                    }
-                    else if (botRight.Contains(mouse.Position) && mouse.LeftButton == ButtonState.Pressed && boardState[9] == ' ')
-                    {
-                        boardState[9] = 'X';
-                        turn = 'O';
-                        lastMove = 8;
+                        else if (midRight.Contains(mouse.Position))
+                        {
+                            if (mouse.LeftButton == ButtonState.Pressed && boardState[8] == ' ')
+                            {
+                                boardState[8] = 'X';
+                                turn = 'O';
+                                lastMove = 7;
+                            }
+                        }
+                        else if (botRight.Contains(mouse.Position) && mouse.LeftButton == ButtonState.Pressed && boardState[9] == ' ')
+                        {
+                            boardState[9] = 'X';
+                            turn = 'O';
+                            lastMove = 8;
+                        }
                     }
                 }
-            }
-            else if (turn == 'O' && !playTimer.Enabled && !winTimer.Enabled && !textTimer.Enabled)
-            {
-                // Starting playTimer here keeps this branch from running again until
-                // compMoveUpdate has fired.
-                compMove = computerMove;
-                playTimer.Start();
+                else if (turn == 'O' && !playTimer.Enabled && !winTimer.Enabled && !textTimer.Enabled)
+                {
+                    // Starting playTimer here keeps this branch from running again until
+                    // compMoveUpdate has fired.
+                    compMove = computerMove;
+                    playTimer.Start();
                 
-            }
+                }
 
-            switch (turn)
-            {
-                case 'O':
-                    nextTurn = 'X';
-                    break;
-                case 'X':
-                    nextTurn = 'O';
-                    break;
-            }
+                switch (turn)
+                {
+                    case 'O':
+                        nextTurn = 'X';
+                        break;
+                    case 'X':
+                        nextTurn = 'O';
+                        break;
+                }
             
+            }
         }
 
         /// <summary>
@@ -238,112 +244,115 @@ namespace TicTacToe_Player_VS_AI
         /// </summary>
         public void Draw(SpriteBatch spriteBatch, char winner, SpriteFont font, GameTime gameTime)
         {
-            if (!boardState.ContainsValue(' ') && winner == ' ')
+            lock (boardState)
             {
-                gameWinner = 'T';
-            }
-            else
-            {
-                gameWinner = winner;
-            }
+                if (!boardState.ContainsValue(' ') && winner == ' ')
+                {
+                    gameWinner = 'T';
+                }
+                else
+                {
+                    gameWinner = winner;
+                }
 
-            spriteBatch.Draw(sprite, drawRectangle, Color.White);
+                spriteBatch.Draw(sprite, drawRectangle, Color.White);
             
-            // Runs every frame while a result stands, and Start on a running timer only keeps it
-            // going. The textTimer check stops it restarting after win has fired but before the
-            // board resets.
-            if (gameWinner != ' ' && !textTimer.Enabled)
-            {
-                winTimer.Start();
-            }
+                // Runs every frame while a result stands, and Start on a running timer only keeps it
+                // going. The textTimer check stops it restarting after win has fired but before the
+                // board resets.
+                if (gameWinner != ' ' && !textTimer.Enabled)
+                {
+                    winTimer.Start();
+                }
 
-            // isOver is set only by win, after winTimer has elapsed, so the text shows during the
-            // textTimer period before ResetBoard clears it.
-            if (isOver)
-            {
-                if (winner == 'X')
+                // isOver is set only by win, after winTimer has elapsed, so the text shows during the
+                // textTimer period before ResetBoard clears it.
+                if (isOver)
                 {
-                    spriteBatch.DrawString(font, "Great job, you won against the computer!",
-                    new Vector2(GameConstants.WinOrLooseTextX, GameConstants.WinOrLooseTextY), Color.Black);
-                }
-                else if (winner == 'O')
-                {
-                    spriteBatch.DrawString(font, "The computer has bested you again!",
-                    new Vector2(GameConstants.WinOrLooseTextX, GameConstants.WinOrLooseTextY), Color.Black);
-                }
-                else if (!boardState.ContainsValue(' '))
-                {
-                    spriteBatch.DrawString(font, "Tie, try again!",
-                    new Vector2(GameConstants.WinOrLooseTextX, GameConstants.WinOrLooseTextY), Color.Black);
-                }
-            }
-
-            for (int i = 0; i < boardState.Keys.Count; i++)
-            {
-                if (boardState[i + 1] == 'X')
-                {
-                    switch (i + 1)
+                    if (winner == 'X')
                     {
-                        case 1:
-                            spriteBatch.Draw(xMark, topLeft, Color.White);
-                            break;
-                        case 2:
-                            spriteBatch.Draw(xMark, midLeft, Color.White);
-                            break;
-                        case 3:
-                            spriteBatch.Draw(xMark, botLeft, Color.White);
-                            break;
-                        case 4:
-                            spriteBatch.Draw(xMark, topMid, Color.White);
-                            break;
-                        case 5:
-                            spriteBatch.Draw(xMark, midMid, Color.White);
-                            break;
-                        case 6:
-                            spriteBatch.Draw(xMark, botMid, Color.White);
-                            break;
-                        case 7:
-                            spriteBatch.Draw(xMark, topRight, Color.White);
-                            break;
-                        case 8:
-                            spriteBatch.Draw(xMark, midRight, Color.White);
-                            break;
-                        case 9:
-                            spriteBatch.Draw(xMark, botRight, Color.White);
-                            break;
+                        spriteBatch.DrawString(font, "Great job, you won against the computer!",
+                        new Vector2(GameConstants.WinOrLooseTextX, GameConstants.WinOrLooseTextY), Color.Black);
+                    }
+                    else if (winner == 'O')
+                    {
+                        spriteBatch.DrawString(font, "The computer has bested you again!",
+                        new Vector2(GameConstants.WinOrLooseTextX, GameConstants.WinOrLooseTextY), Color.Black);
+                    }
+                    else if (!boardState.ContainsValue(' '))
+                    {
+                        spriteBatch.DrawString(font, "Tie, try again!",
+                        new Vector2(GameConstants.WinOrLooseTextX, GameConstants.WinOrLooseTextY), Color.Black);
                     }
                 }
-                else if (boardState[i + 1] == 'O')
+
+                for (int i = 0; i < boardState.Keys.Count; i++)
                 {
-                    switch (i + 1)
+                    if (boardState[i + 1] == 'X')
                     {
-                        case 1:
-                            spriteBatch.Draw(oMark, topLeft, Color.White);
-                            break;
-                        case 2:
-                            spriteBatch.Draw(oMark, midLeft, Color.White);
-                            break;
-                        case 3:
-                            spriteBatch.Draw(oMark, botLeft, Color.White);
-                            break;
-                        case 4:
-                            spriteBatch.Draw(oMark, topMid, Color.White);
-                            break;
-                        case 5:
-                            spriteBatch.Draw(oMark, midMid, Color.White);
-                            break;
-                        case 6:
-                            spriteBatch.Draw(oMark, botMid, Color.White);
-                            break;
-                        case 7:
-                            spriteBatch.Draw(oMark, topRight, Color.White);
-                            break;
-                        case 8:
-                            spriteBatch.Draw(oMark, midRight, Color.White);
-                            break;
-                        case 9:
-                            spriteBatch.Draw(oMark, botRight, Color.White);
-                            break;
+                        switch (i + 1)
+                        {
+                            case 1:
+                                spriteBatch.Draw(xMark, topLeft, Color.White);
+                                break;
+                            case 2:
+                                spriteBatch.Draw(xMark, midLeft, Color.White);
+                                break;
+                            case 3:
+                                spriteBatch.Draw(xMark, botLeft, Color.White);
+                                break;
+                            case 4:
+                                spriteBatch.Draw(xMark, topMid, Color.White);
+                                break;
+                            case 5:
+                                spriteBatch.Draw(xMark, midMid, Color.White);
+                                break;
+                            case 6:
+                                spriteBatch.Draw(xMark, botMid, Color.White);
+                                break;
+                            case 7:
+                                spriteBatch.Draw(xMark, topRight, Color.White);
+                                break;
+                            case 8:
+                                spriteBatch.Draw(xMark, midRight, Color.White);
+                                break;
+                            case 9:
+                                spriteBatch.Draw(xMark, botRight, Color.White);
+                                break;
+                        }
+                    }
+                    else if (boardState[i + 1] == 'O')
+                    {
+                        switch (i + 1)
+                        {
+                            case 1:
+                                spriteBatch.Draw(oMark, topLeft, Color.White);
+                                break;
+                            case 2:
+                                spriteBatch.Draw(oMark, midLeft, Color.White);
+                                break;
+                            case 3:
+                                spriteBatch.Draw(oMark, botLeft, Color.White);
+                                break;
+                            case 4:
+                                spriteBatch.Draw(oMark, topMid, Color.White);
+                                break;
+                            case 5:
+                                spriteBatch.Draw(oMark, midMid, Color.White);
+                                break;
+                            case 6:
+                                spriteBatch.Draw(oMark, botMid, Color.White);
+                                break;
+                            case 7:
+                                spriteBatch.Draw(oMark, topRight, Color.White);
+                                break;
+                            case 8:
+                                spriteBatch.Draw(oMark, midRight, Color.White);
+                                break;
+                            case 9:
+                                spriteBatch.Draw(oMark, botRight, Color.White);
+                                break;
+                        }
                     }
                 }
             }
@@ -355,27 +364,30 @@ namespace TicTacToe_Player_VS_AI
         /// </summary>
         private void win(object sender, EventArgs e)
         {
-            // Turn returns to X right away, so the computer's branch in Update cannot start during
-            // the result pause.
-            turn = 'X';
+            lock (boardState)
+            {
+                // Turn returns to X right away, so the computer's branch in Update cannot start during
+                // the result pause.
+                turn = 'X';
            
-            if (gameWinner == 'X')
-            {
-                GA.gameOver('X');
-                textTimer.Start();
-                isOver = true;
-            }
-            else if (gameWinner == 'O')
-            {
-                GA.gameOver('O');
-                textTimer.Start();
-                isOver = true;
-            }
-            else if (gameWinner == 'T')
-            {
-                GA.gameOver('T');
-                textTimer.Start();
-                isOver = true;
+                if (gameWinner == 'X')
+                {
+                    GA.gameOver('X');
+                    textTimer.Start();
+                    isOver = true;
+                }
+                else if (gameWinner == 'O')
+                {
+                    GA.gameOver('O');
+                    textTimer.Start();
+                    isOver = true;
+                }
+                else if (gameWinner == 'T')
+                {
+                    GA.gameOver('T');
+                    textTimer.Start();
+                    isOver = true;
+                }
             }
         }
 
@@ -385,74 +397,77 @@ namespace TicTacToe_Player_VS_AI
         /// </summary>
         private void compMoveUpdate(object sender, EventArgs e)
         {
-            // Skips the move if the game has already ended while the timer ran.
-            if (gameWinner == ' ')
+            lock (boardState)
             {
-                switch (compMove)
+                // Skips the move if the game has already ended while the timer ran.
+                if (gameWinner == ' ')
                 {
-                    case 0:
-                        if (boardState[1] == ' ')
-                        {
-                            boardState[1] = 'O';
-                            turn = 'X';
-                        }
-                        break;
-                    case 1:
-                        if (boardState[2] == ' ')
-                        {
-                            boardState[2] = 'O';
-                            turn = 'X';
-                        }
-                        break;
-                    case 2:
-                        if (boardState[3] == ' ')
-                        {
-                            boardState[3] = 'O';
-                            turn = 'X';
-                        }
-                        break;
-                    case 3:
-                        if (boardState[4] == ' ')
-                        {
-                            boardState[4] = 'O';
-                            turn = 'X';
-                        }
-                        break;
-                    case 4:
-                        if (boardState[5] == ' ')
-                        {
-                            boardState[5] = 'O';
-                            turn = 'X';
-                        }
-                        break;
-                    case 5:
-                        if (boardState[6] == ' ')
-                        {
-                            boardState[6] = 'O';
-                            turn = 'X';
-                        }
-                        break;
-                    case 6:
-                        if (boardState[7] == ' ')
-                        {
-                            boardState[7] = 'O';
-                            turn = 'X';
-                        }
-                        break;
-                    case 7:
-                        if (boardState[8] == ' ')
-                        {
-                            boardState[8] = 'O';
-                            turn = 'X';
-                        }
-                        break;
-                    case 8:
-                        if (boardState[9] == ' ')
-                        {
-                            boardState[9] = 'O';
-                            turn = 'X';
-                        }
-                        break;
+                    switch (compMove)
+                    {
+                        case 0:
+                            if (boardState[1] == ' ')
+                            {
+                                boardState[1] = 'O';
+                                turn = 'X';
+                            }
+                            break;
+                        case 1:
+                            if (boardState[2] == ' ')
+                            {
+                                boardState[2] = 'O';
+                                turn = 'X';
+                            }
+                            break;
+                        case 2:
+                            if (boardState[3] == ' ')
+                            {
+                                boardState[3] = 'O';
+                                turn = 'X';
+                            }
+                            break;
+                        case 3:
+                            if (boardState[4] == ' ')
+                            {
+                                boardState[4] = 'O';
+                                turn = 'X';
+                            }
+                            break;
+                        case 4:
+                            if (boardState[5] == ' ')
+                            {
+                                boardState[5] = 'O';
+                                turn = 'X';
+                            }
+                            break;
+                        case 5:
+                            if (boardState[6] == ' ')
+                            {
+                                boardState[6] = 'O';
+                                turn = 'X';
+                            }
+                            break;
+                        case 6:
+                            if (boardState[7] == ' ')
+                            {
+                                boardState[7] = 'O';
+                                turn = 'X';
+                            }
+                            break;
+                        case 7:
+                            if (boardState[8] == ' ')
+                            {
+                                boardState[8] = 'O';
+                                turn = 'X';
+                            }
+                            break;
+                        case 8:
+                            if (boardState[9] == ' ')
+                            {
+                                boardState[9] = 'O';
+                                turn = 'X';
+                            }
+                            break;
+                    }
                 }
             }
         }

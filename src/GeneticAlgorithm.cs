@@ -70,57 +70,60 @@ namespace TicTacToe_Player_VS_AI
         /// individual.
         /// </summary>
         public int getMove(List<int> boardState, int lastMove) {
-            int numMoves = 0;
-            foreach (int state in boardState)
+            lock (winningIndividuals)
             {
-                switch (state)
+                int numMoves = 0;
+                foreach (int state in boardState)
                 {
-                    case 0:
-                        numMoves++;
-                        break;
+                    switch (state)
+                    {
+                        case 0:
+                            numMoves++;
+                            break;
+                    }
                 }
-            }
-            // Compares against GeneSize, not width, for the size of a generation. Both are 5 as
-            // constructed from Game1.
-            if (currIndividual < GameConstants.GeneSize)
-            {
-                return individuals[currIndividual].getMove(boardState, lastMove, random.newNumber(numMoves));
-            }
-            else if (winningIndividuals.Count == 1)
-            {
-                // With one winner, the second parent is drawn from the whole generation, so it can
-                // be the winner itself.
-                individuals = newGeneration(individuals[winningIndividuals[0] - 1],
-                    individuals[random.newNumber(individuals.Count)], GameConstants.GeneSize);
-                currIndividual = 0;
-                winningIndividuals.Clear();
-                currGeneration++;
-                return individuals[currIndividual].getMove(boardState, lastMove, random.newNumber(numMoves));
-            }
-            else if (winningIndividuals.Count == 0)
-            {
-                Individual winner1 = individuals[random.newNumber(individuals.Count)];
-                // The first parent is taken out of the list before the second pick. With no
-                // winners this keeps the two parents different.
-                individuals.RemoveAt(individuals.IndexOf(winner1));
-                Individual winner2 = individuals[random.newNumber(individuals.Count)];
-                individuals = newGeneration(winner1, winner2, GameConstants.GeneSize);
-                currIndividual = 0;
-                winningIndividuals.Clear();
-                currGeneration++;
-                return individuals[currIndividual].getMove(boardState, lastMove, random.newNumber(numMoves));
-            }
-            else
-            {
-                // Both picks draw from the same 1-based positions, so the two parents can be the
-                // same winner.
-                Individual winner1 = individuals[winningIndividuals[random.newNumber(winningIndividuals.Count)] - 1];
-                Individual winner2 = individuals[winningIndividuals[random.newNumber(winningIndividuals.Count)] - 1];
-                individuals = newGeneration(winner1, winner2, GameConstants.GeneSize);
-                currIndividual = 0;
-                winningIndividuals.Clear();
-                currGeneration++;
-                return individuals[currIndividual].getMove(boardState, lastMove, random.newNumber(numMoves));
+                // Compares against GeneSize, not width, for the size of a generation. Both are 5 as
+                // constructed from Game1.
+                if (currIndividual < GameConstants.GeneSize)
+                {
+                    return individuals[currIndividual].getMove(boardState, lastMove, random.newNumber(numMoves));
+                }
+                else if (winningIndividuals.Count == 1)
+                {
+                    // With one winner, the second parent is drawn from the whole generation, so it can
+                    // be the winner itself.
+                    individuals = newGeneration(individuals[winningIndividuals[0] - 1],
+                        individuals[random.newNumber(individuals.Count)], GameConstants.GeneSize);
+                    currIndividual = 0;
+                    winningIndividuals.Clear();
+                    currGeneration++;
+                    return individuals[currIndividual].getMove(boardState, lastMove, random.newNumber(numMoves));
+                }
+                else if (winningIndividuals.Count == 0)
+                {
+                    Individual winner1 = individuals[random.newNumber(individuals.Count)];
+                    // The first parent is taken out of the list before the second pick. With no
+                    // winners this keeps the two parents different.
+                    individuals.RemoveAt(individuals.IndexOf(winner1));
+                    Individual winner2 = individuals[random.newNumber(individuals.Count)];
+                    individuals = newGeneration(winner1, winner2, GameConstants.GeneSize);
+                    currIndividual = 0;
+                    winningIndividuals.Clear();
+                    currGeneration++;
+                    return individuals[currIndividual].getMove(boardState, lastMove, random.newNumber(numMoves));
+                }
+                else
+                {
+                    // Both picks draw from the same 1-based positions, so the two parents can be the
+                    // same winner.
+                    Individual winner1 = individuals[winningIndividuals[random.newNumber(winningIndividuals.Count)] - 1];
+                    Individual winner2 = individuals[winningIndividuals[random.newNumber(winningIndividuals.Count)] - 1];
+                    individuals = newGeneration(winner1, winner2, GameConstants.GeneSize);
+                    currIndividual = 0;
+                    winningIndividuals.Clear();
+                    currGeneration++;
+                    return individuals[currIndividual].getMove(boardState, lastMove, random.newNumber(numMoves));
+                }
             }
         }
 
@@ -130,21 +133,24 @@ namespace TicTacToe_Player_VS_AI
         /// </summary>
         public void gameOver(char winner)
         {
-            switch (winner) { 
-                case 'X':
-                    currIndividual++;
-                    break;
-                case 'O':
-                    currIndividual++;
-                    winningIndividuals.Add(currIndividual);
-                    break;
-                case 'T':
-                    currIndividual++;
-                    if (GameConstants.DoesTieCount)
-                    {
+            lock (winningIndividuals)
+            {
+                switch (winner) { 
+                    case 'X':
+                        currIndividual++;
+                        break;
+                    case 'O':
+                        currIndividual++;
                         winningIndividuals.Add(currIndividual);
-                    }
-                    break;
+                        break;
+                    case 'T':
+                        currIndividual++;
+                        if (GameConstants.DoesTieCount)
+                        {
+                            winningIndividuals.Add(currIndividual);
+                        }
+                        break;
+                }
             }
         }
 

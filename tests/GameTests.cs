@@ -1,4 +1,5 @@
 using System.Threading;
+using System.Threading.Tasks;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
@@ -66,6 +67,14 @@ namespace TicTacToe_Player_VS_AI.Tests
                 Frame(-1, 5);
                 Assert.Equal(new int[9], board.BoardState);
                 Assert.Equal('X', board.Turn);
+
+                // A reset on a timer thread while the game thread reads the board.
+                Task reset = Task.Run(() => { for (int i = 0; i < 2000; i++) board.ResetBoard(null, null); });
+                while (!reset.IsCompleted)
+                {
+                    Frame(-1, 5);
+                }
+                reset.Wait();
             }
         }
     }
