@@ -26,7 +26,7 @@ namespace TicTacToe_Player_VS_AI
         /// taken out of the list while the second is drawn, then put back at its old index, so the
         /// list is left unchanged.
         /// </summary>
-        public System.Collections.Generic.List<System.Collections.Generic.List<System.Collections.Generic.List<int>>> getwinners()
+        public List<List<List<int>>> getwinners()
         {
             List<List<List<int>>> winners = new List<List<List<int>>>();
             if (winningIndividuals.Count == 1)
