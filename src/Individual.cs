@@ -5,7 +5,7 @@ namespace TicTacToe_Player_VS_AI
 {
     /// <summary>
     /// Computer player whose move choice is driven by a list of gene layers, one layer per count of
-    /// X marks on the board.
+    /// O marks on the board.
     /// </summary>
     class Individual
     {
@@ -29,17 +29,17 @@ namespace TicTacToe_Player_VS_AI
         //Tells the individual to make a move
         public int getMove(List<int> boardState, int lastMove, int randomNumber)
         {
-            //Setup for integer convertion + getting the number of X's on the board
+            //Setup for integer convertion + getting the number of O's on the board
             int ConvertEmptySquare = 0;
             int counter = 0;
-            int numberOfXs = 0;
+            int numberOfOs = 0;
 
-            //Gets the number of X's on the board
+            //Gets the number of O's on the board
             foreach (int i in boardState)
             {
                 if (i == 1)
                 {
-                    numberOfXs++;
+                    numberOfOs++;
                 }
                 else if (i == 0 && ConvertEmptySquare == 0)
                 {
@@ -53,7 +53,7 @@ namespace TicTacToe_Player_VS_AI
             counter = 0;
 
             //Stores the desired behavior from DNA
-            List<int> layer = DNA[numberOfXs];
+            List<int> layer = DNA[numberOfOs];
 
             // Computed once up front because the gene 5 check below indexes the board with it.
             int winMove = checker.winMove(boardState, 1);
