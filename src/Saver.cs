@@ -18,11 +18,11 @@ namespace TicTacToe_Player_VS_AI
             DNAFull.Add(new List<List<int>>());
 
             bool separator = false;
-            string[] words = File.ReadAllLines(GameConstants.SaveFileLocation);
-            for (int i = 0; i < words.Count(); i++)
+            string[] lines = File.ReadAllLines(GameConstants.SaveFileLocation);
+            for (int i = 0; i < lines.Count(); i++)
             {
                 // Once the separator line is seen, every line after it goes to the second set.
-                if (words[i] == " ")
+                if (lines[i] == " ")
                 {
                     separator = true;
                 }
@@ -30,7 +30,7 @@ namespace TicTacToe_Player_VS_AI
                 {
                     // First set layers are added at index i, so line i becomes layer i.
                     DNAFull[0].Add(new List<int>());
-                    foreach (string value in words[i].Split(' '))
+                    foreach (string value in lines[i].Split(' '))
                     {
                         // Each value is written with a trailing space, so the empty piece at the
                         // end of a line stops the scan.
@@ -51,7 +51,7 @@ namespace TicTacToe_Player_VS_AI
                 else
                 {
                     DNAFull[1].Add(new List<int>());
-                    foreach (string value in words[i].Split(' '))
+                    foreach (string value in lines[i].Split(' '))
                     {
                         if (value == "")
                         {
